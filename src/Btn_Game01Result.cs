@@ -9,9 +9,7 @@ public class Btn_Game01Result : Manager_BtnSetting {
 			if(type==0){
 				Manager_Instance<Manager_Star>.instance.AddStar(-com_pr.rq_star);
 				GameObject obj = Instantiate(obj_star,transform.position,transform.rotation) as GameObject;
-				// Unlike the rope game, this passes a positive amount to the animation, though
-				// both deduct the same.
-				obj.GetComponent<Movement_UseStar>().Reset(transform,com_pr.rq_star,mouse_event_sub);
+				obj.GetComponent<Movement_UseStar>().Reset(transform,-com_pr.rq_star,mouse_event_sub);
 			}else{
 				com_pr.SetPopupClose(2);
 			}

@@ -154,13 +154,14 @@ public class Manager_Google : Manager_Instance<Manager_Google> {
         for (int i = 0; i < ids.Length; i++)
         {
             ids[i] = list[i].sku;
+            int p = System.Array.IndexOf(products, ids[i]);
             if (list[i].purchaseState == INABPurchase.PurchaseState.PURCHASED)
             {
-                Manager_Instance<Manager_Star>.instance.AddStar(star[i]);
+                Manager_Instance<Manager_Star>.instance.AddStar(star[p]);
             }
             if (list[i].purchaseState == INABPurchase.PurchaseState.REFUNDED)
             {
-                Manager_Instance<Manager_Star>.instance.AddStar(-star[i]);
+                Manager_Instance<Manager_Star>.instance.AddStar(-star[p]);
             }
         }
         foreach (INABPurchase purchase in purchaseList)

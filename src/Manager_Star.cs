@@ -88,15 +88,15 @@ public class Manager_Star : Manager_Instance<Manager_Star>
         tm_star.text = n_star.ToString();
         SaveData(n_star);
 
-        // Zero and negative changes both go to achievement 1, including the AddStar(0) refresh
-        // calls.
+        // Zero and negative changes go to achievement 1 as the stars spent (-n); the AddStar(0)
+        // refresh calls add nothing.
         if (n > 0)
         {
             Manager_Instance<Manager_Achieve>.instance.SetAchieveCount(0, n);
         }
         else
         {
-            Manager_Instance<Manager_Achieve>.instance.SetAchieveCount(1, n);
+            Manager_Instance<Manager_Achieve>.instance.SetAchieveCount(1, -n);
         }
     }
 

@@ -11,7 +11,7 @@ public class Manager_Vibe : Manager_Instance<Manager_Vibe> {
      
 	public void Vibe_Play()
     {
-        if(!is_usable)
+        if(is_usable)
             Handheld.Vibrate();
     }
 
