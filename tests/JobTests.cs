@@ -130,7 +130,6 @@ public class JobTests
         Host.Tap("Btn_Games");
         Host.Tap("Btn_RopeGame");
         Host.Wait(1.5f);
-        Assert.Equal("RopeTheme", Game.Sound("Manager_BGM"));
         Host.Tap(360, 900);
         Assert.Equal("GO", Game.Text("Go"));
         Host.Wait(1.6f);
@@ -338,11 +337,16 @@ public class JobTests
     }
 
     [Fact]
-    public void Music_MainThemeOnTheMainScreen()
+    public void Music_ChangesBetweenTheMainScreenAndTheRopeGame()
     {
         Game.Start();
         Assert.Equal("MainTheme", Game.Sound("Manager_BGM"));
-        Assert.True(Game.Find("Manager_BGM").audio.isPlaying || Game.Find("Manager_BGM").audio.clip.name == "MainTheme");
+        Host.Tap("Btn_Games");
+        Host.Tap("Btn_RopeGame");
+        Host.Wait(1.5f);
+        Assert.Equal("RopeTheme", Game.Sound("Manager_BGM"));
+        Host.Tap("Btn_BackRope");
+        Assert.Equal("MainTheme", Game.Sound("Manager_BGM"));
     }
 
     [Fact]

@@ -23,6 +23,9 @@ namespace UnityEngine
         /// <summary>Empties the world and sets time to 0, so a scene can be built again.</summary>
         public static void Clear()
         {
+            loading = false;
+            foreach (GameObject g in objects.ToArray())
+                if (g.transform.parent == null && g.activeInHierarchy) Activation(g, false);
             foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); destroys.Clear(); touching.Clear();
             Time.time = 0; Time.deltaTime = 0; frame = 0; quit = false;
