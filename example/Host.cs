@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using UnityEngine;
 
 public static class Host
@@ -110,9 +109,9 @@ public static class Host
                 default: Console.WriteLine("error: unknown command " + w[0]); break;
             }
         }
-        catch (Exception e) when (e is InvalidOperationException || e is FormatException || e is IOException || e is IndexOutOfRangeException)
+        catch (Exception e)
         {
-            Console.WriteLine("error: " + e.Message);
+            Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
         }
         return !Engine.quit;
     }

@@ -359,9 +359,9 @@ public class JobTests
         Host.Tap("Btn_Games");
         Host.Tap("Btn_RopeGame");
         Host.Wait(1.5f);
-        Vector3 a = Game.Find("ReadyRopeLine").transform.eulerAngles;
+        Quaternion a = Game.Find("ReadyRopeLine").transform.rotation;
         Host.Wait(0.1f);
-        Assert.NotEqual(a.x, Game.Find("ReadyRopeLine").transform.eulerAngles.x);
+        Assert.NotEqual(a.x, Game.Find("ReadyRopeLine").transform.rotation.x);
     }
 
     [Fact]

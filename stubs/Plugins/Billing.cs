@@ -5,20 +5,14 @@ using UnityEngine;
 
 public class INABPurchase
 {
-    public enum PurchaseState { PURCHASED, CANCELED, REFUNDED }
+    public enum PurchaseState { PURCHASED, REFUNDED }
     public string sku;
     public PurchaseState purchaseState;
 }
 
-public class INABResult
-{
-    public string message;
-}
+public class INABResult { }
 
-public class INABSkuDetail
-{
-    public string sku;
-}
+public class INABSkuDetail { }
 
 public static class INABSListener
 {
@@ -47,7 +41,7 @@ public static class INABManager
         if (p == null)
         {
             Debug.Log("[billing] " + sku + ": not paid");
-            INABSListener.BuyFailed(new INABResult { message = "not paid" });
+            INABSListener.BuyFailed(new INABResult());
         }
         else INABSListener.BuyIntent(p);
     }

@@ -119,7 +119,6 @@ namespace UnityEngine
 
         /// <summary>The clip played last, for the host's display.</summary>
         public AnimationClip lastClip { get; private set; }
-        public bool isPlaying { get { return playing != null; } }
 
         public void AddClip(AnimationClip c, string newName) { clips.Add(c); }
         public bool Play() { return Start(clip); }

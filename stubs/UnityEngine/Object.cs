@@ -136,7 +136,6 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
         public AudioSource audio { get { return gameObject.audio; } }
         public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
-        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -203,7 +202,6 @@ namespace UnityEngine
                 rotation = r;
             }
         }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 position
@@ -216,11 +214,7 @@ namespace UnityEngine
             get { return parent == null ? localRotation : parent.rotation * localRotation; }
             set { localRotation = parent == null ? value : parent.rotation.inverse * value; }
         }
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
+        public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value); } }
         public void Translate(Vector3 v) { position = position + rotation * v; }
     }
 
