@@ -34,7 +34,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
     }
 
     public static class Physics
@@ -62,7 +61,6 @@ namespace UnityEngine
                 if (d < 0 || d > distance || d >= best) continue;
                 best = d;
                 hit.collider = c;
-                hit.distance = d;
             }
             return hit.collider != null;
         }
