@@ -12,12 +12,14 @@ static class Game
     static readonly string Prefs = Path.Combine(Path.GetTempPath(), "owl-test-prefs.json");
     public static StringWriter Log = new StringWriter();
 
-    /// <summary>A phone with no saved data; the star file holds stars when given.</summary>
+    /// <summary>A phone with no saved data, as one that has never run the game: no prefs, in the file
+    /// or in memory, and no star folder; the star file holds stars when given.</summary>
     public static void Fresh(int stars = -1)
     {
         Environment.SetEnvironmentVariable("OWL_PREFS", Prefs);
         File.Delete(Prefs);
-        File.Delete(StarFile);
+        if (Directory.Exists(Path.GetDirectoryName(StarFile))) Directory.Delete(Path.GetDirectoryName(StarFile), true);
+        Engine.Clear();
         if (stars >= 0) SaveStars(stars);
         UnityEngine.Random.seed = 1;
         Log = new StringWriter();
