@@ -55,7 +55,19 @@ public static class Host
         return g;
     }
 
-    /// <summary>What a player would see and hear, and what the phone keeps.</summary>
+    // Where an object is and its box; for an obstacle, also the gap between its two parts.
+    static string Where(GameObject g)
+    {
+        Vector3 p = g.transform.position, s = g.GetComponent<BoxCollider>().size;
+        string line = string.Format(CultureInfo.InvariantCulture, "at {0}: {1:0} {2:0} {3:0} box {4:0}x{5:0}x{6:0}", g.name, p.x, p.y, p.z, s.x, s.y, s.z);
+        Movement_Obs o = g.GetComponent<Movement_Obs>();
+        if (o != null)
+            line += string.Format(CultureInfo.InvariantCulture, " gap y {0:0} to {1:0}", o.obj_bot.transform.position.y + o.obj_bot.GetComponent<BoxCollider>().size.y / 2,
+                o.obj_top.transform.position.y - o.obj_top.GetComponent<BoxCollider>().size.y / 2);
+        return line;
+    }
+
+    /// <summary>What a player would see and hear, and what the phone keeps; in a game, where things are.</summary>
     public static string Show()
     {
         List<string> lines = new List<string>();
@@ -65,6 +77,7 @@ public static class Host
         for (int i = 0; i < panels.Length; i++) if (panels[i] != null && panels[i].activeSelf) open.Add(i + " " + panels[i].name);
         lines.Add("panels: " + string.Join(", ", open));
         lines.Add("owl: " + Manager_Instance<Manager_Character>.instance.stat);
+        bool inGame = Array.Exists(Manager_Instance<Manager_Character>.instance.obj_needgame, n => n.activeSelf);
         foreach (GameObject g in Engine.All)
         {
             if (!g.activeInHierarchy) continue;
@@ -77,6 +90,8 @@ public static class Host
             if (a != null && a.lastClip != null) lines.Add("animation " + g.name + ": " + a.lastClip.name);
             if (s != null && s.lastClip != null)
                 lines.Add(string.Format(CultureInfo.InvariantCulture, "audio {0}: {1} volume {2:0.##} pitch {3:0.##}", g.name, s.lastClip.name, s.volume, s.pitch));
+            if (inGame && (g.tag == "Tag_Owl" || g.GetComponent<Check_RopeCol>() != null || g.GetComponent<Movement_Obs>() != null
+                || g.GetComponent<Check_StarClick>() != null || g.GetComponent<Check_StarCol>() != null)) lines.Add(Where(g));
         }
         foreach (KeyValuePair<string, System.Text.Json.JsonElement> p in PlayerPrefs.All) lines.Add("pref " + p.Key + " = " + p.Value);
         return string.Join(Environment.NewLine, lines);

@@ -1,5 +1,6 @@
 // Drives the example's scene as a player would, with a clean phone for each test.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -72,13 +73,35 @@ static class Game
         return path;
     }
 
-    /// <summary>In the flying game after its start tap: hops that keep the owl in the obstacles' gap.</summary>
+    /// <summary>In the flying game after its start tap: hops that keep the owl in the obstacles' gap,
+    /// until the result shows.</summary>
     public static void Fly(int hops)
     {
         Host.Tap("FlyArea");
         Host.Wait(1f);
         Host.Tap("FlyArea");
         Host.Wait(0.22f);
-        for (int i = 0; i < hops; i++) { Host.Tap("FlyArea"); Host.Wait(0.88f); }
+        for (int i = 0; i < hops && !Open(5); i++) { Host.Tap("FlyArea"); Host.Wait(0.88f); }
+    }
+
+    /// <summary>In the rope game after GO: taps the jump once a turn, timed from where the rope is on
+    /// its circle and how fast it turns, so that the lift peaks as the rope passes under the owl;
+    /// returns the times the turns were counted.</summary>
+    public static List<float> JumpRope(int turns)
+    {
+        List<float> counted = new List<float>();
+        Transform rope = Find("RopeCollider").transform;
+        float before = 0;
+        int jumps = 0;
+        while (counted.Count < turns && !Open(3))
+        {
+            Vector3 r = rope.position - rope.parent.position;
+            float angle = ((float)(Math.Atan2(r.z, r.y) * 180 / Math.PI) + 360) % 360, speed = (angle - before + 360) % 360 / Host.Step;
+            before = angle;
+            if (jumps == counted.Count && angle < 180 && speed > 0 && (180 - angle) / speed < 0.27f) { Host.Tap("Btn_Game00Jump"); jumps++; }
+            else Host.Wait(Host.Step);
+            if (Text("RopeCount") != counted.Count.ToString()) counted.Add(Time.time);
+        }
+        return counted;
     }
 }

@@ -1,4 +1,5 @@
 // One test a job, through the example's scene, as a player plays it.
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -124,7 +125,7 @@ public class JobTests
     }
 
     [Fact]
-    public void RopeGame_CountsTurnsAndStarsThenEndsWithTheResult()
+    public void RopeGame_TimedJumpsCountTurnsThatComeSoonerAndAMissEndsTheRound()
     {
         Game.Start();
         Host.Tap("Btn_Games");
@@ -135,13 +136,16 @@ public class JobTests
         Host.Wait(1.6f);
         Host.Tap("Star(Clone)");
         Assert.Equal("1", Game.Text("RopeStars"));
-        Host.Wait(4f);
+        List<float> turns = Game.JumpRope(4);
+        Assert.Equal(4, turns.Count);
+        Assert.True(turns[3] - turns[2] < turns[1] - turns[0]);
+        Host.Wait(3f);
         Assert.True(Game.Open(3));
-        Assert.Equal("1", Game.Text("RopeResultCount"));
-        Assert.Equal("1", Game.Text("RopeResultBest"));
-        Assert.Equal(1, PlayerPrefs.GetInt("BestScore_Game00"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Achieve_Cnt3"));
-        Assert.Contains("[sign-in] score 1 to board_rope", Game.Log.ToString());
+        Assert.Equal("4", Game.Text("RopeResultCount"));
+        Assert.Equal("4", Game.Text("RopeResultBest"));
+        Assert.Equal(4, PlayerPrefs.GetInt("BestScore_Game00"));
+        Assert.Equal(4, PlayerPrefs.GetInt("Achieve_Cnt3"));
+        Assert.Contains("[sign-in] score 4 to board_rope", Game.Log.ToString());
         Assert.Equal(8, Game.SavedStars());
         Host.Tap("Btn_RopeRestart");
         Host.Wait(1f);
@@ -152,17 +156,6 @@ public class JobTests
         Host.Wait(0.6f);
         Assert.Null(Game.Find("Game00"));
         Assert.Equal(Manager_Character.STATUS.IS_IDLE, Game.Owl.stat);
-    }
-
-    [Fact]
-    public void RopeGame_JumpButtonPlaysTheJump()
-    {
-        Game.Start();
-        Host.Tap("Btn_Games");
-        Host.Tap("Btn_RopeGame");
-        Host.Wait(1.5f);
-        Host.Tap("Btn_Game00Jump");
-        Assert.Equal("RopeJump", Game.Clip("OwlMover"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the engine's renderers, textures, text, lights, particles, animation and sound.
 // Nothing is drawn or heard: each keeps the state the scripts set and read, and time moves it on.
+// Animation moves objects only by the position curves a clip is given.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -99,15 +100,46 @@ namespace UnityEngine
         public int intParameter;
     }
 
+    public struct Keyframe
+    {
+        public float time, value;
+        public Keyframe(float time, float value) { this.time = time; this.value = value; }
+    }
+
+    /// <summary>Straight lines between keys, in time order; before the first key and after the last, their value.</summary>
+    public class AnimationCurve
+    {
+        Keyframe[] keys;
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+
+        internal float Evaluate(float time)
+        {
+            int i = 0;
+            while (i < keys.Length && keys[i].time < time) i++;
+            if (i == 0) return keys[0].value;
+            if (i == keys.Length) return keys[i - 1].value;
+            Keyframe a = keys[i - 1], b = keys[i];
+            return a.value + (b.value - a.value) * (time - a.time) / (b.time - a.time);
+        }
+    }
+
     public class AnimationClip : Object
     {
         public float length;
         List<AnimationEvent> list = new List<AnimationEvent>();
+        internal List<KeyValuePair<string, AnimationCurve>> curves = new List<KeyValuePair<string, AnimationCurve>>();
         public AnimationEvent[] events { get { return list.ToArray(); } }
         public void AddEvent(AnimationEvent e) { list.Add(e); list.Sort((a, b) => a.time.CompareTo(b.time)); }
+
+        /// <summary>A curve for a property of the object at relativePath ("" is the Animation's own); only a transform's localPosition.y.</summary>
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+        {
+            if (type != typeof(Transform) || propertyName != "localPosition.y") throw new NotSupportedException(type.Name + "." + propertyName);
+            curves.Add(new KeyValuePair<string, AnimationCurve>(relativePath, curve));
+        }
     }
 
-    /// <summary>Plays clips by time and sends their events to its own GameObject; no curves.</summary>
+    /// <summary>Plays clips by time: each frame sets their curves' properties, then sends their events to its own GameObject.</summary>
     public class Animation : Behaviour
     {
         public AnimationClip clip;
@@ -144,6 +176,12 @@ namespace UnityEngine
             int run = played;
             float from = time;
             time += dt;
+            foreach (KeyValuePair<string, AnimationCurve> k in c.curves)
+            {
+                Transform t = transform;
+                if (k.Key != "") foreach (string part in k.Key.Split('/')) t = t == null ? null : t.children.Find(d => d.name == part);
+                if (t != null) t.localPosition = new Vector3(t.localPosition.x, k.Value.Evaluate(time), t.localPosition.z);
+            }
             foreach (AnimationEvent e in c.events)
             {
                 if (e.time <= from || e.time > time) continue;
