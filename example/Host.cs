@@ -117,6 +117,7 @@ public static class Host
                 case "key": Key(rest); break;
                 case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
                 case "type": Type(rest); break;
+                case "done": Type(null); break;
                 case "say": Microphone.Hear(rest); break;
                 case "send": Send(args[0], args[1], args.Length > 2 ? args[2] : null); break;
                 case "show": Console.WriteLine(Show()); break;

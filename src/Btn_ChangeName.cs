@@ -22,8 +22,9 @@ public class Btn_ChangeName : Manager_BtnSetting
     {
         if(is_open)
         {
-            // The keyboard opens on the next Update, not in the click, and shows the current name.
-            keyboard_this = TouchScreenKeyboard.Open(tm_this.text + "(Maximum 8 letters!)");
+            // The keyboard opens on the next Update, not in the click, and shows the current name with
+            // the limit as its placeholder.
+            keyboard_this = TouchScreenKeyboard.Open(tm_this.text, TouchScreenKeyboardType.Default, true, false, false, false, "(Maximum 8 letters!)");
             is_open = false;
         }
 

@@ -23,6 +23,8 @@ public class Manager_Capture : Manager_Instance<Manager_Capture> {
     IEnumerator WaitCapture()
     {
         yield return new WaitForEndOfFrame();
+        width = Screen.width;
+        height = Screen.height;
         captureTexture = new Texture2D(width, height, TextureFormat.RGB24, true);
         captureTexture.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         captureTexture.Apply();

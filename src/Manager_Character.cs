@@ -60,14 +60,13 @@ public class Manager_Character : Manager_Instance<Manager_Character>
 
     private void Update()
     {
-        // IS_GSTART is not IS_GAME, so this first check already handles taps during game start.
-        if (stat != STATUS.IS_GAME && Input.GetMouseButtonDown(0))
+        // Taps outside the games; taps during game start are handled below.
+        if (stat != STATUS.IS_GAME && stat != STATUS.IS_GSTART && Input.GetMouseButtonDown(0))
         {
             ClickCheck((Vector2)Input.mousePosition);
         }
 
-        // When stat is IS_GSTART the first check has already passed, so ClickCheck runs twice on
-        // the same tap.
+        // Taps during game start, once each.
         if(stat == STATUS.IS_GSTART && Input.GetMouseButtonDown(0))
         {
             ClickCheck((Vector2)Input.mousePosition);

@@ -141,8 +141,9 @@ public class Manager_Game01 : Manager_Instance<Manager_Game01> {
 	}
 	IEnumerator LevelDesign(){
 		yield return new WaitForSeconds(leveltime);
-		// Spawn gap shrinks by lvtime each leveltime; nothing here stops it reaching zero or less.
-		time -= lvtime;
+		// Spawn gap shrinks by lvtime each leveltime while it is more than lvtime, so it never
+		// reaches zero.
+		if(time > lvtime) time -= lvtime;
 		StartCoroutine(LevelDesign());
 	}
 }

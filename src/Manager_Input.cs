@@ -18,10 +18,6 @@ public class Manager_Input : MonoBehaviour {
             //마우스 Input 인식
             Vector3 mpos = new Vector3(cam.ScreenToWorldPoint(Input.mousePosition).x, cam.ScreenToWorldPoint(Input.mousePosition).y, -900);
             //마우스 포지션 설정
-            GameObject particle = Instantiate(obj_click, mpos, this.transform.rotation) as GameObject;
-            //파티클 생성
-            particle.transform.parent = t_ccontainer;
-            //생성된 오브젝트를 Container 아래로 배치
             if (!is_onecolormode)
             {
                 int n = Random.Range(0, 7);
@@ -30,6 +26,10 @@ public class Manager_Input : MonoBehaviour {
                 //파티클 색상 배정
                 obj_click_main.GetComponent<ParticleSystem>().startColor = new Color(clr_click[n].r, clr_click[n].g, clr_click[n].b, f_alp);
             }
+            GameObject particle = Instantiate(obj_click, mpos, this.transform.rotation) as GameObject;
+            //파티클 생성
+            particle.transform.parent = t_ccontainer;
+            //생성된 오브젝트를 Container 아래로 배치
             // 1.5초 후 소멸
             Destroy(particle, 1.5f);
             particle = null;

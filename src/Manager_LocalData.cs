@@ -85,7 +85,12 @@ public class Manager_LocalData : MonoBehaviour {
             fs_data = null;
             return n;
         }
-        catch (System.Exception) { return start_star; } 
+        catch (System.Exception)
+        {
+            if (fs_data != null) fs_data.Close();
+            fs_data = null;
+            return start_star;
+        }
     }
 
 }

@@ -102,12 +102,17 @@ public class Manager_Star : Manager_Instance<Manager_Star>
 
     public void SaveData(int s)
     {
-        // File.Create truncates, so each save replaces the whole value.
-        fs_data = File.Create(datapath[dp_ex] + "/" + star_filename + ".dat");
-        BinaryWriter bw_data = new BinaryWriter(fs_data);
-        bw_data.Write(s);
-        bw_data.Close();
-        fs_data = null;
+        // File.Create truncates, so each save replaces the whole value. With no folder to write to,
+        // the balance is kept in memory only.
+        try
+        {
+            fs_data = File.Create(datapath[dp_ex] + "/" + star_filename + ".dat");
+            BinaryWriter bw_data = new BinaryWriter(fs_data);
+            bw_data.Write(s);
+            bw_data.Close();
+            fs_data = null;
+        }
+        catch (Exception) { }
     }
 
     /// <summary>
@@ -127,6 +132,8 @@ public class Manager_Star : Manager_Instance<Manager_Star>
         }
         catch (Exception)
         {
+            if (fs_data != null) fs_data.Close();
+            fs_data = null;
             return start_star;
         }
     }

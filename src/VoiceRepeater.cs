@@ -78,9 +78,10 @@ public class VoiceRepeater : Manager_Instance<VoiceRepeater> {
         int min;
         int max;
         Microphone.GetDeviceCaps(microphone, out min, out max);
-        if (frequency < min || frequency > max)
+        // Zero for both means the device takes any rate.
+        if ((min != 0 || max != 0) && (frequency < min || frequency > max))
         {
-            frequency = 44100;
+            frequency = frequency < min ? min : max;
         }
 
         this.clip = Microphone.Start(microphone, true, 1, frequency);
@@ -110,7 +111,7 @@ public class VoiceRepeater : Manager_Instance<VoiceRepeater> {
        {
            if (!this.start) return;
 
-           this.posLastSample = Microphone.GetPosition(null);
+           this.posLastSample = Microphone.GetPosition(this.microphone);
            this.clip.GetData(this.samplesToTest, 0);
 
            this.Listen();
@@ -147,10 +148,11 @@ public class VoiceRepeater : Manager_Instance<VoiceRepeater> {
     {
         this.com_pr.SetReturn(false);
         Manager_Instance<Manager_UIMovement>.instance.RepeatUIAni(1);
-        this.audioSource.clip = AudioClip.Create(string.Empty, this.data.Count, 1, 44100, false, false);
+        this.audioSource.clip = AudioClip.Create(string.Empty, this.data.Count, 1, this.clip.frequency, false, false);
 
         this.audioSource.clip.SetData(this.data.ToArray(), 0);
         this.audioSource.pitch = 1.25f;
+        this.lastSampleLips = 0;
         this.audioSource.Play();
         is_speaking = true;
     }

@@ -14,13 +14,15 @@ static class Game
     public static StringWriter Log = new StringWriter();
 
     /// <summary>A phone with no saved data, as one that has never run the game: no prefs, in the file
-    /// or in memory, and no star folder; the star file holds stars when given.</summary>
+    /// or in memory, and no star folder; the star file holds stars when given. Its microphone takes
+    /// any rate.</summary>
     public static void Fresh(int stars = -1)
     {
         Environment.SetEnvironmentVariable("OWL_PREFS", Prefs);
         File.Delete(Prefs);
         if (Directory.Exists(Path.GetDirectoryName(StarFile))) Directory.Delete(Path.GetDirectoryName(StarFile), true);
         Engine.Clear();
+        Microphone.minFrequency = Microphone.maxFrequency = 0;
         if (stars >= 0) SaveStars(stars);
         UnityEngine.Random.seed = 1;
         Log = new StringWriter();

@@ -1,4 +1,6 @@
 // One test a job, through the example's scene, as a player plays it.
+using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -235,16 +237,18 @@ public class JobTests
     }
 
     [Fact]
-    public void Screenshot_WritesAPngOfTheScreen()
+    public void Screenshot_WritesAPngOfTheWholeScreen()
     {
         Game.Start();
         string dir = "/storage/emulated/0/Pictures/TalkingOwl";
-        int before = Directory.GetFiles(dir).Length;
-        Host.Tap("Btn_Capture");
-        string[] files = Directory.GetFiles(dir, "*.png");
-        Assert.True(files.Length > before);
-        byte[] png = File.ReadAllBytes(Directory.GetFiles(dir)[0]);
-        Assert.Equal(new byte[] { 0, 0, 2, 0xD0, 0, 0, 5, 0 }, png[16..24]);
+        foreach (int[] size in new[] { new[] { 720, 1280 }, new[] { 1080, 1920 } })
+        {
+            foreach (string file in Directory.GetFiles(dir)) File.Delete(file);
+            Screen.SetResolution(size[0], size[1], true);
+            Host.Tap("Btn_Capture");
+            byte[] png = File.ReadAllBytes(Directory.GetFiles(dir, "*.png")[0]);
+            Assert.Equal(size, new[] { BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20)) });
+        }
     }
 
     [Fact]
@@ -308,6 +312,11 @@ public class JobTests
         Game.Start();
         Host.Tap("Btn_ChangeName");
         Host.Type("Hooty");
+        Assert.Equal("Hooty", Game.Text("PlayerName"));
+        Host.Tap("Btn_ChangeName");
+        Host.Type(null);
+        Host.Wait(0.1f);
+        Assert.Null(Game.Find("Btn_ChangeName").GetComponent<Btn_ChangeName>().keyboard_this);
         Assert.Equal("Hooty", Game.Text("PlayerName"));
         Game.Launch();
         Assert.Equal("Hooty", Game.Text("PlayerName"));

@@ -30,6 +30,19 @@ public class RuleTests
     }
 
     [Fact]
+    public void StarFile_ACardTakenOutSinceTheLastRunLeavesTheBalanceAndAchievementsWorking()
+    {
+        Game.Fresh();
+        PlayerPrefs.SetInt("Directory_Exists", 1);
+        PlayerPrefs.SetInt("DataPath_Exists", 1);
+        Game.Launch();
+        Assert.Equal("10", Game.Text("StarCount"));
+        Host.Key("r");
+        Assert.Equal("15", Game.Text("StarCount"));
+        Assert.Equal(5, PlayerPrefs.GetInt("Achieve_Cnt0"));
+    }
+
+    [Fact]
     public void Achievement_IsReportedOnceWhenItsCountOverAllRunsReachesTheTarget()
     {
         Game.Fresh();
@@ -200,6 +213,23 @@ public class RuleTests
         Microphone.Hear(Game.Wav(loud, 0.1f));
         Host.Wait(0.3f);
         Assert.Equal(heard, Game.Open(10));
+    }
+
+    [Fact]
+    public void Voice_AMicrophoneWithout44100RecordsAtItsTopRateAndRepeatsAtThatRate()
+    {
+        Game.Fresh();
+        Microphone.minFrequency = 8000;
+        Microphone.maxFrequency = 16000;
+        Game.Launch();
+        Host.Tap("Btn_PremiumClose");
+        Host.Wait(0.5f);
+        Host.Tap("Btn_Voice");
+        Host.Wait(1.1f);
+        Microphone.Hear(Game.Wav(22050, 0.5f));
+        Host.Wait(1.6f);
+        Host.Tap("Btn_Repeat");
+        Assert.Equal(16000, Game.Find("VoiceRepeater").audio.clip.frequency);
     }
 
     [Fact]

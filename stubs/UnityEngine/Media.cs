@@ -255,8 +255,9 @@ namespace UnityEngine
         }
         public static void End(string deviceName) { clip = null; }
         public static int GetPosition(string deviceName) { return position; }
-        // A device that takes any rate.
-        public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq) { minFreq = 0; maxFreq = 0; }
+        /// <summary>The rates the device takes, as the host sets them; zero for both, as at first, takes any.</summary>
+        public static int minFrequency, maxFrequency;
+        public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq) { minFreq = minFrequency; maxFreq = maxFrequency; }
 
         internal static void Reset() { clip = null; heard.Clear(); due = 0; }
 

@@ -52,22 +52,26 @@ namespace UnityEngine
         public string text;
         public bool done { get; private set; }
 
-        public static TouchScreenKeyboard Open(string text)
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default,
+            bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
         {
-            Debug.Log("[keyboard] open: " + text);
+            Debug.Log("[keyboard] open: " + text + (textPlaceholder == "" ? "" : " placeholder " + textPlaceholder));
             return current = new TouchScreenKeyboard { text = text };
         }
 
-        /// <summary>The host types text into the open keyboard and closes it; false when none is open.</summary>
+        /// <summary>The host types text into the open keyboard, or leaves its text when null, and closes it;
+        /// false when none is open.</summary>
         public static bool Finish(string typed)
         {
             if (current == null) return false;
-            current.text = typed;
+            if (typed != null) current.text = typed;
             current.done = true;
             current = null;
             return true;
         }
     }
+
+    public enum TouchScreenKeyboardType { Default }
 
     public enum UserAuthorization { WebCam = 1, Microphone = 2 }
 
