@@ -63,13 +63,13 @@ public class Manager_Character : Manager_Instance<Manager_Character>
         // Taps outside the games; taps during game start are handled below.
         if (stat != STATUS.IS_GAME && stat != STATUS.IS_GSTART && Input.GetMouseButtonDown(0))
         {
-            ClickCheck((Vector2)Input.mousePosition);
+            ClickCheck(Input.mousePosition);
         }
 
         // Taps during game start, once each.
         if(stat == STATUS.IS_GSTART && Input.GetMouseButtonDown(0))
         {
-            ClickCheck((Vector2)Input.mousePosition);
+            ClickCheck(Input.mousePosition);
         }
     }
 
@@ -255,7 +255,7 @@ public class Manager_Character : Manager_Instance<Manager_Character>
                 PlayMovement(22);
             }
             // Game01 moves the owl by physics, so its position is reset on leaving it.
-            transform.localPosition = new Vector3(0, 0, 0);
+            transform.localPosition = Vector3.zero;
         }
         Manager_Instance<Manager_UIMovement>.instance.DownUIAni(0);
     }
@@ -273,7 +273,7 @@ public class Manager_Character : Manager_Instance<Manager_Character>
         }
         else
         {
-            rigidbody.velocity = new Vector3(0, 0, 0);
+            rigidbody.velocity = Vector3.zero;
         }
 
         // This sets the global gravity, which applies to every rigidbody in the scene.

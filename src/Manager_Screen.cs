@@ -10,7 +10,7 @@ public class Manager_Screen : Manager_Instance<Manager_Screen> {
     void Awake()
     {
         Screen.SetResolution(xscreen, yscreen, true);
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     void Update()
