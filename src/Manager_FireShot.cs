@@ -69,7 +69,6 @@ public class Manager_FireShot : Manager_Instance<Manager_FireShot>
 
     IEnumerator WaitUsable()
     {
-        // Arguments are camera clip, usable flag, owl movement clip and lower-UI clip;
         // 0/false/25/1 enter the shot view and 1/true/26/0 leave it.
         s_waitusable(0, false, 25, 1);
         com_bs.SetSlider(com_bs.tex_open, 1);
@@ -78,11 +77,11 @@ public class Manager_FireShot : Manager_Instance<Manager_FireShot>
         is_clickable = true;
     }
 
-    private void s_waitusable(int c, bool is_s, int p, int d)
+    private void s_waitusable(int n_camera, bool is_u, int n_move, int n_down)
     {
-        SetUsable(is_s);
-        Manager_Instance<Manager_UIMovement>.instance.DownUIAni(d);
-        Manager_Instance<Manager_UIMovement>.instance.CameraAni(c);
-        Manager_Instance<Manager_Character>.instance.PlayMovement(p);
+        SetUsable(is_u);
+        Manager_Instance<Manager_UIMovement>.instance.DownUIAni(n_down);
+        Manager_Instance<Manager_UIMovement>.instance.CameraAni(n_camera);
+        Manager_Instance<Manager_Character>.instance.PlayMovement(n_move);
     }
 }

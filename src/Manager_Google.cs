@@ -21,7 +21,7 @@ public class Manager_Google : Manager_Instance<Manager_Google> {
     public int[] star;
     public bool is_vip;
 
-    static System.Action<ShowResult> ai; 
+    static System.Action<ShowResult> adResultCallback;
 
     void Awake()
     {
@@ -75,7 +75,7 @@ public class Manager_Google : Manager_Instance<Manager_Google> {
     {
         if (Advertisement.isReady())
         {
-            ai = delegate(ShowResult result) {
+            adResultCallback = delegate(ShowResult result) {
                 if (result == ShowResult.Finished)
                 {
                     Manager_Instance<Manager_Star>.instance.AddStar(20);
@@ -91,7 +91,7 @@ public class Manager_Google : Manager_Instance<Manager_Google> {
 
             ShowOptions options = new ShowOptions();
             options.pause = true;
-            options.resultCallback = ai;
+            options.resultCallback = adResultCallback;
 
             Advertisement.Show(null, options);
         }
