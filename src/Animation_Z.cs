@@ -15,7 +15,7 @@ public class Animation_Z : MonoBehaviour
     // 하나씩 스타트 , 없앰
     private void SetAlpha(int n , bool is_u , Color c)
     {
-        is_alpha         [n] = is_u;
+        is_alpha[n] = is_u;
         obj_z[n].renderer.material.color = c;
     }
 

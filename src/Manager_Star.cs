@@ -124,8 +124,7 @@ public class Manager_Star : Manager_Instance<Manager_Star>
         {
             fs_data = File.Open(datapath[dp_ex] + "/" + star_filename + ".dat", FileMode.Open);
             BinaryReader br_data = new BinaryReader(fs_data);
-            int n;
-            n = br_data.ReadInt32();
+            int n = br_data.ReadInt32();
             br_data.Close();
             fs_data = null;
             return n;
