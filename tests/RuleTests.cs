@@ -1,4 +1,4 @@
-// The rules, branches and error paths the jobs rest on, and the four mended slips.
+// The rules, branches and error paths the jobs rest on.
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
