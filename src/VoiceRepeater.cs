@@ -255,9 +255,6 @@ public class VoiceRepeater : Manager_Instance<VoiceRepeater> {
     {
         if (this.readyToRecord)
         {
-            int pos = this.posLastSample - 1;
-            if (pos < 0) pos = 0;
-
             int posSpeak = this.CheckSpeak();
             if (!this.record)
             {
