@@ -60,14 +60,8 @@ public class Manager_Character : Manager_Instance<Manager_Character>
 
     private void Update()
     {
-        // Taps outside the games; taps during game start are handled below.
-        if (stat != STATUS.IS_GAME && stat != STATUS.IS_GSTART && Input.GetMouseButtonDown(0))
-        {
-            ClickCheck(Input.mousePosition);
-        }
-
-        // Taps during game start, once each.
-        if(stat == STATUS.IS_GSTART && Input.GetMouseButtonDown(0))
+        // IS_GSTART is not IS_GAME, so this check also handles taps during game start, once each.
+        if (stat != STATUS.IS_GAME && Input.GetMouseButtonDown(0))
         {
             ClickCheck(Input.mousePosition);
         }
