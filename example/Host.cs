@@ -14,13 +14,6 @@ public static class Host
         for (int i = (int)Math.Round(seconds / Step); i > 0 && !Engine.quit; i--) Engine.Step(Step);
     }
 
-    // Screen point of an active object's centre, as the camera sees it.
-    static Vector3 ScreenPoint(GameObject g)
-    {
-        Vector3 w = g.transform.position, c = Camera.main.transform.position;
-        return new Vector3(w.x - c.x + Screen.width / 2f, w.y - c.y + Screen.height / 2f, 0);
-    }
-
     public static void Tap(float x, float y)
     {
         Engine.Press(x, y); Engine.Step(Step);
@@ -29,7 +22,7 @@ public static class Host
 
     public static void Tap(string name)
     {
-        Vector3 p = ScreenPoint(Need(name));
+        Vector3 p = Camera.main.WorldToScreenPoint(Need(name).transform.position);
         Tap(p.x, p.y);
     }
 

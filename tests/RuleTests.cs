@@ -118,9 +118,8 @@ public class RuleTests
     public void Button_ReleaseAwayFromThePressedButtonDoesNothing()
     {
         Game.Start();
-        GameObject star = Game.Find("Btn_Star");
-        Vector3 p = star.transform.position;
-        Engine.Press(p.x + 360, p.y + 640);
+        Vector3 p = Camera.main.WorldToScreenPoint(Game.Find("Btn_Star").transform.position);
+        Engine.Press(p.x, p.y);
         Engine.Step(Host.Step);
         Engine.Release(600, 300);
         Engine.Step(Host.Step);
